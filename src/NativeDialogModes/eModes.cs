@@ -1,0 +1,12 @@
+namespace NativeDialogModes
+{
+	/// <summary>
+	/// Enum values follow declaration order starting at zero.
+	/// </summary>
+	public enum eModes
+	{
+		WEBVIEW_DIALOG_MODE,
+		FAST_APP_SWITCH_SHARE_DIALOG
+	}
+
+}
