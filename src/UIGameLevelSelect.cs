@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 public class UIGameLevelSelect : MonoBehaviour
 {
