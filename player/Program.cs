@@ -60,7 +60,10 @@ public static class GamePlayer
 		}
 		catch (IndexOutOfRangeException) { Runtime.Log("error: missing argument in: " + line.Trim()); return; }
 		catch (ArgumentException e) { Runtime.Log("error: " + e.Message); return; }
+		string scene = Runtime.sceneName;
 		Runtime.Frame();
+		// A scene loaded at the end of that frame gets its first frame too, so its Start has run.
+		if (scene != Runtime.sceneName) Runtime.Frame();
 	}
 
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
@@ -123,6 +126,10 @@ public static class GamePlayer
 		if (slider != null) parts.Add($"slider={slider.value:0.00}");
 		var toggle = g.GetComponent<Toggle>();
 		if (toggle != null) parts.Add("toggle=" + (toggle.isOn ? "on" : "off"));
+		var body = g.GetComponent<Rigidbody2D>();
+		if (body != null && (body.velocity != Vector2.zero || body.angularVelocity != 0)) parts.Add($"velocity={body.velocity} spin={body.angularVelocity:0.##}");
+		if (t.localRotation.zAngle != 0) parts.Add($"angle={t.localRotation.zAngle:0.#}");
+		if (t.localScale != Vector3.one) parts.Add("scale=" + t.localScale);
 		if (g.GetComponent<Collider2D>() != null && cam != null)
 		{
 			var s = cam.WorldToScreenPoint(t.position);

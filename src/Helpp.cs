@@ -23,7 +23,7 @@ public class Helpp : MonoBehaviour {
 		}
 	}
 
-	void OnouseUp()
+	void OnMouseUp()
 	{
 		gameObject.SetActive(false);
 	}

@@ -83,6 +83,8 @@ public class TurnPlays : MonoBehaviour {
                 {
                     numCurrentTurn += size;
                     currentTimeLock = _currentTimeLock;
+                    // The turns caught up are counted from the saved time, so the clock moves on by them.
+                    UpdateCurrentTime(currentTime.AddSeconds(size * timeLock));
                 }
             }
             else

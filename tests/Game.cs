@@ -53,7 +53,7 @@ public class Game : IDisposable
 	/// <summary>From the title screen into a level scene through the level map.</summary>
 	public Game ToLevel(int level)
 	{
-		Run("click UIGameStart button_play", "wait 1.3");
+		Run("click UIGameStart button_play", "wait 1.5");
 		for (int i = 2; i <= level; i++) PlayerPrefs.SetInt("levelkey" + i, 0);
 		return Run($"click Level#{level} button_levelclick", "wait 0.1");
 	}
