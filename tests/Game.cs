@@ -53,8 +53,10 @@ public class Game : IDisposable
 	/// <summary>From the title screen into a level scene through the level map.</summary>
 	public Game ToLevel(int level)
 	{
-		Run("click UIGameStart button_play", "wait 1.5");
-		for (int i = 2; i <= level; i++) PlayerPrefs.SetInt("levelkey" + i, 0);
+		Run("click UIGameStart button_play");
+		if (Scene == "GameUpgrade") Run("click UIGameUpgrade button_goSelectLevel");
+		Run("wait 1.5");
+		if (PlayerPrefs.GetInt("levelkey" + level) < 0) PlayerPrefs.SetInt("levelkey" + level, 0);
 		return Run($"click Level#{level} button_levelclick", "wait 0.1");
 	}
 
