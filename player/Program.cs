@@ -60,10 +60,10 @@ public static class GamePlayer
 		}
 		catch (IndexOutOfRangeException) { Runtime.Log("error: missing argument in: " + line.Trim()); return; }
 		catch (ArgumentException e) { Runtime.Log("error: " + e.Message); return; }
-		string scene = Runtime.sceneName;
+		int loads = Runtime.sceneLoads;
 		Runtime.Frame();
 		// A scene loaded at the end of that frame gets its first frame too, so its Start has run.
-		if (scene != Runtime.sceneName) Runtime.Frame();
+		if (loads != Runtime.sceneLoads) Runtime.Frame();
 	}
 
 	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);

@@ -250,7 +250,7 @@ public static class Scenes
 		var control = Add<PlayerControl>(player);
 		control.uiGameplay = ui;
 		control.lstSpriteCar = Sprites("car", 6);
-		control.objText = Label("TextLevel", text: "LEVEL").gameObject;
+		control.objText = Label("TextLevel", text: bonus ? "20" : "LEVEL").gameObject;
 		var coin = Runtime.MakeAsset(Sprite(Obj("Coin"), "coin"));
 		Add<Coin>(coin)._speed = 10;
 		control._coinprefab = coin;
@@ -281,13 +281,15 @@ public static class Scenes
 		countdown.tag = "counttimetext";
 		if (!bonus)
 			Add<ParkingControl>(Box(Sprite(Obj("park", x: 6, y: -3.5f, tag: "park"), "park"), 2, 1, true));
-		if (number >= 4)
+		if (bonus || number >= 4)
 			for (int i = 0; i < 3; i++) Box(Sprite(Obj("star", x: -2 + 3 * i, y: 1 + i % 2, tag: "star"), "star"), 0.6f, 0.6f, true);
 		for (int i = 0; i < 2; i++)
 		{
 			var car = Box(Sprite(Obj("car", x: 3 * i, y: -3.5f, tag: "car"), "enemy_car"), 1.5f, 0.8f);
 			Add<Rigidbody2D>(car);
 			Add<CarControl>(car);
+			car.GetComponent<SpriteRenderer>().sortingLayerName = "cars";
+			car.GetComponent<SpriteRenderer>().sortingOrder = 2;
 			Add<ImageSortLayer>(car);
 		}
 		var bomb = Box(Sprite(Obj("bomb", x: -3, y: 3, tag: "bomb"), "bomb"), 0.6f, 0.6f);
@@ -298,7 +300,7 @@ public static class Scenes
 
 		var setting = Obj("PanelSetting", active: false);
 		Add<UIPanelSetting>(setting).soundToggle = Add<Toggle>(Obj("SoundToggle", setting.transform));
-		var help = Add<Creathelp>(Obj("Creathelp", x: -6, y: 0));
+		var help = Add<Creathelp>(Obj("Creathelp", x: 2, y: 2));
 		help._arrow = Runtime.MakeAsset(Sprite(Obj("HintArrow"), "arrow"));
 		Add<Arrow>(help._arrow);
 		help._player = Runtime.MakeAsset(Sprite(Obj("HelpCar"), "car0"));

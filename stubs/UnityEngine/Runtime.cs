@@ -29,6 +29,7 @@ namespace UnityEngine
 		public static Action<string> sceneBuilder;
 		public static Action<string> output = Console.WriteLine;
 		public static string sceneName;
+		public static int sceneLoads;
 		public static bool quit;
 		public static GameObject pressed;
 
@@ -47,6 +48,7 @@ namespace UnityEngine
 			objects.RemoveAll(g => g.destroyed);
 			int before = objects.Count;
 			sceneName = name;
+			sceneLoads++;
 			building = true;
 			try { sceneBuilder(name); } finally { building = false; }
 			Log($"== scene {name} ==");
