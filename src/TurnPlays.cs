@@ -141,6 +141,12 @@ public class TurnPlays : MonoBehaviour {
         {
             if(numCurrentTurn <= 0)
                 return;
+            // Leaving the cap starts the clock for the next turn from now.
+            if(numCurrentTurn >= maxTurn)
+            {
+                UpdateCurrentTime(DateTime.Now);
+                currentTimeLock = timeLock;
+            }
             numCurrentTurn -= 1;
             UpdateNumTurn((int)numCurrentTurn);
             isSub = false;

@@ -146,10 +146,17 @@ public class MenuTests
 		game.Run("wait 0.04");
 		Assert.Equal("0", game.Text("TextTurn"));
 		Assert.True(TurnPlays.isSub);
-		using var full = new Game("coin=1", "CurrentTurn=10");
-		TurnPlays.isAdd = true;
-		full.Run("wait 0.04");
-		Assert.Equal("10", full.Text("TextTurn"));
+		using (var full = new Game("coin=1", "CurrentTurn=10"))
+		{
+			TurnPlays.isAdd = true;
+			full.Run("wait 0.04");
+			Assert.Equal("10", full.Text("TextTurn"));
+		}
+		using var away = new Game("coin=1", "CurrentTurn=10", Ago(2000));
+		TurnPlays.isSub = true;
+		away.Run("wait 0.1");
+		Assert.Equal("9", away.Text("TextTurn"));
+		Assert.StartsWith("09:", away.Text("TextTime"));
 	}
 
 	[Fact]

@@ -109,6 +109,9 @@ public class PlayTests
 		game.Run("hit Player car", "hit Player car", "hit Player car");
 		Assert.Equal(1250, game.Pref("coin"));
 		Assert.Equal(1, game.Count("EffectCarDie"));
+		car.transform.position += new Vector3(2, 0, 0);
+		game.Run("wait 0.02");
+		Assert.True(game.Obj("EffectCarDie").transform.position == car.transform.position + new Vector3(0, 0.5f, 0));
 		Assert.Equal(0.329f, car.GetComponent<SpriteRenderer>().color.r, 3);
 		Assert.True(car.isDie);
 		game.Run("press 256 168", "move 300 168", "release", "hit Player land");
