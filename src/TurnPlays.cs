@@ -169,7 +169,8 @@ public class TurnPlays : MonoBehaviour {
 
     public void ConvertTime(double seconds)
     {
-        // E.g. 125 seconds shows "02:05".
+        // E.g. 125 seconds shows "02:05"; whole seconds first, so 599.9 shows "10:00", not "09:60".
+        seconds = Math.Round(seconds);
         double minutes = Math.Floor(seconds / 60);
         double tmpsec = (seconds % 60);
         txtTime.text = minutes.ToString("00") + ":" + tmpsec.ToString("00");

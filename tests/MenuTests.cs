@@ -156,7 +156,7 @@ public class MenuTests
 		TurnPlays.isSub = true;
 		away.Run("wait 0.1");
 		Assert.Equal("9", away.Text("TextTurn"));
-		Assert.StartsWith("09:", away.Text("TextTime"));
+		Assert.Equal("10:00", away.Text("TextTime"));
 	}
 
 	[Fact]
