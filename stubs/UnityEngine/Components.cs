@@ -89,7 +89,6 @@ namespace UnityEngine
 			Play();
 			if (withChildren) foreach (var p in GetComponentsInChildren<ParticleSystem>()) p.Play();
 		}
-		public void Stop() => startedAt = double.MinValue;
 		public bool isPlaying => Runtime.clock - startedAt < duration;
 		public bool IsAlive(bool withChildren) =>
 			isPlaying || withChildren && gameObject.GetComponentsInChildren<ParticleSystem>().Any(p => p.isPlaying);
@@ -132,7 +131,6 @@ namespace UnityEngine
 		public ContactPoint2D[] contacts;
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Rigidbody2D rigidbody => collider.rigidbody2D;
 	}
 
 	public struct RaycastHit2D { public Collider2D collider; }

@@ -146,9 +146,7 @@ namespace UnityEngine
 			if (method == null || target == null) return null;
 			try
 			{
-				object result = method.Invoke(target, args);
-				if (result is IEnumerator routine && (message == "Start" || message.StartsWith("On"))) StartCoroutine((MonoBehaviour)target, routine);
-				return result;
+				return method.Invoke(target, args);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); return null; }
 		}
@@ -275,7 +273,7 @@ namespace UnityEngine
 		public static void Press(float x, float y)
 		{
 			Input.mousePosition = new Vector3(x, y, 0);
-			Input.mouseDown = Input.mouseHeld = true;
+			Input.mouseDown = true;
 			Camera cam = Camera.main;
 			Collider2D hit = cam == null ? null : ColliderAt(cam.ScreenToWorldPoint(Input.mousePosition));
 			pressed = hit?.gameObject;
@@ -284,7 +282,6 @@ namespace UnityEngine
 
 		public static void Release()
 		{
-			Input.mouseHeld = false;
 			if (pressed != null) pressed.SendMessage("OnMouseUp");
 			pressed = null;
 		}
@@ -301,7 +298,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static bool mouseDown, mouseHeld;
+		internal static bool mouseDown;
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
