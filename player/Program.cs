@@ -59,7 +59,7 @@ public static class GamePlayer
 			}
 		}
 		catch (IndexOutOfRangeException) { Runtime.Log("error: missing argument in: " + line.Trim()); return; }
-		catch (ArgumentException e) { Runtime.Log("error: " + e.Message); return; }
+		catch (Exception e) { Runtime.Log("error: " + e.Message + " in: " + line.Trim()); return; }
 		int loads = Runtime.sceneLoads;
 		Runtime.Frame();
 		// A scene loaded at the end of that frame gets its first frame too, so its Start has run.
