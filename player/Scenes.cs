@@ -222,7 +222,7 @@ public static class Scenes
 	static void Level(string name)
 	{
 		bool bonus = name.StartsWith("bonus");
-		int number = name == "main" ? GV.idLevel : int.Parse(name.Substring(bonus ? 5 : 5));
+		int number = name == "main" ? GV.idLevel : int.Parse(name.Substring(5));
 		Add<DataCarUI>(Obj("DataCarUI"));
 
 		var ui = Add<UIGamePlay>(Obj("UIGamePlay"));

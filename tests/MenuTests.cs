@@ -26,6 +26,8 @@ public class MenuTests
 		using var game = new Game("isCheckGuide=1");
 		game.Run("click UIGameStart button_play");
 		Assert.Equal("GameUpgrade", game.Scene);
+		game.Run("click UIGameUpgrade button_goSelectLevel");
+		Assert.True(game.Shown("ButtonMenu"));
 	}
 
 	[Fact]
@@ -185,6 +187,9 @@ public class MenuTests
 		Assert.True(game.Get<Toggle>("SoundToggle").isOn);
 		game.Run("click UIGamePlay button_menu", "wait 0.04");
 		Assert.Equal(0f, AudioListener.volume);
+		game.Run("click Level button_levelclick", "click PanelSetting button_soundToggle");
+		Assert.Equal(1, game.Pref("sound"));
+		Assert.True(Camera.main.GetComponent<AudioListener>().enabled);
 		game.Run("click ButtonClickSound Play");
 		Assert.Equal(1, game.Obj("SoundManager").GetComponents<AudioSource>()[(int)Sounds.ButtonClick].playCount);
 		game.Run("key Escape");
