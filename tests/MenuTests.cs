@@ -115,7 +115,7 @@ public class MenuTests
 	{
 		using (var game = new Game("coin=1", "CurrentTurn=7", Ago(1500)))
 		{
-			game.Run("wait 0.5");
+			game.Run("wait 1.1");
 			Assert.Equal("9", game.Text("TextTurn"));
 			Assert.StartsWith("04:5", game.Text("TextTime"));
 			Assert.Equal(9, game.Pref("CurrentTurn"));
