@@ -80,7 +80,7 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
-			if (!Runtime.building && activeInHierarchy) Runtime.Enable(c, true);
+			if (!Runtime.building && activeInHierarchy) Runtime.Enable(c);
 			return c;
 		}
 
@@ -96,8 +96,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName)
 		{
-			foreach (var c in components.OfType<MonoBehaviour>().ToList())
-				if (Runtime.FindMethod(c.GetType(), methodName, 0) != null) Runtime.Send(c, methodName);
+			foreach (var c in components.OfType<MonoBehaviour>().ToList()) Runtime.Send(c, methodName);
 		}
 	}
 

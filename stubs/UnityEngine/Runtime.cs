@@ -101,7 +101,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Enable(Component c, bool activating)
+		internal static void Enable(Component c)
 		{
 			if (c is MonoBehaviour m)
 			{
@@ -121,7 +121,7 @@ namespace UnityEngine
 				foreach (var c in t.gameObject.components.ToList())
 				{
 					if (t.gameObject.destroyed || !t.gameObject.activeInHierarchy && nowActive) break;
-					if (nowActive) Enable(c, true);
+					if (nowActive) Enable(c);
 					else if (c is MonoBehaviour m)
 					{
 						foreach (var co in coroutines.Where(co => co.owner == m)) co.done = true;
