@@ -2,16 +2,22 @@
 // typed commands on standard input, one a line (see README.md).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class GamePlayer
 {
+	/// <summary>Typed input: a wait also takes its seconds of the clock, as game time does in the Unity player.</summary>
+	public static bool paced;
+
 	public static void Main(string[] args)
 	{
 		int i = Array.IndexOf(args, "--save");
+		paced = true;
 		Boot(i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.GetEnvironmentVariable("GAME_SAVE") ?? "save.txt");
 		string line;
 		while (!Runtime.quit && (line = Console.ReadLine()) != null)
@@ -51,7 +57,14 @@ public static class GamePlayer
 					var body = Named(w[1]).GetComponent<Rigidbody2D>();
 					body.velocity = Vector2.zero; body.angularVelocity = 0; break;
 				case "wait":
-					for (int n = (int)Math.Round(Number(w[1]) / Time.frameTime); n > 0 && !Runtime.quit; n--) Runtime.Frame();
+					var since = Stopwatch.StartNew();
+					int frames = (int)Math.Round(Number(w[1]) / Time.frameTime);
+					for (int n = 1; n <= frames && !Runtime.quit; n++)
+					{
+						var ahead = TimeSpan.FromSeconds(n * (double)Time.frameTime) - since.Elapsed;
+						if (paced && ahead > TimeSpan.Zero) Thread.Sleep(ahead);
+						Runtime.Frame();
+					}
 					return;
 				case "show": Show(); return;
 				case "quit": Application.Quit(); return;
@@ -130,7 +143,13 @@ public static class GamePlayer
 		if (body != null && (body.velocity != Vector2.zero || body.angularVelocity != 0)) parts.Add($"velocity={body.velocity} spin={body.angularVelocity:0.##}");
 		if (t.localRotation.zAngle != 0) parts.Add($"angle={t.localRotation.zAngle:0.#}");
 		if (t.localScale != Vector3.one) parts.Add("scale=" + t.localScale);
-		if (g.GetComponent<Collider2D>() != null && cam != null)
+		var renderer = g.GetComponent<Renderer>();
+		if (renderer != null && (renderer.sortingLayerName != "Default" || renderer.sortingOrder != 0))
+			parts.Add($"layer={renderer.sortingLayerName} order={renderer.sortingOrder}");
+		var animator = g.GetComponent<Animator>();
+		if (animator != null && animator.parameters.Count > 0)
+			parts.Add("anim " + string.Join(" ", animator.parameters.Select(p => $"{p.Key}={p.Value:0.##}")));
+		if ((g.GetComponent<Collider2D>() != null || renderer != null || g.GetComponent<ParticleSystem>() != null) && cam != null)
 		{
 			var s = cam.WorldToScreenPoint(t.position);
 			parts.Add($"at screen ({s.x:0},{s.y:0})");

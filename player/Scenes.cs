@@ -266,6 +266,7 @@ public static class Scenes
 		Add<Renderer>(control.objEffectCarDie);
 		Add<ParticalSortLayer>(control.objEffectCarDie);
 		var smoke = Obj("Smoke", control.objEffectCarDie.transform, x: 1);
+		Add<ParticleSystem>(smoke);
 		Add<CFX_Demo_RotateCamera>(smoke).rotationCenter = control.objEffectCarDie.transform;
 		control.objEffectStar = Effect("EffectStar");
 		Add<CFX_AutoDestructShuriken>(control.objEffectStar);

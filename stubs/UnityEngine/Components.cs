@@ -48,7 +48,8 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		internal Dictionary<string, float> parameters = new Dictionary<string, float>();
+		/// <summary>The parameters that scripts have set, by name.</summary>
+		public Dictionary<string, float> parameters = new Dictionary<string, float>();
 		/// <summary>An animation event: the method sent to this object eventDelay seconds after it becomes active.</summary>
 		public string eventName;
 		public float eventDelay;
