@@ -26,8 +26,8 @@ public class EffectGemFly : MonoBehaviour {
 		gameObject.transform.position = targetPosition.position;
 		gameObject.transform.localScale = new Vector3(1,1,1);
 		Color c = txtText.color;
-		// Alpha is a float from 0 to 1, so 255 is still fully opaque.
-		c.a = 255;
+		// Alpha is a float from 0 to 1; 1 is fully opaque.
+		c.a = 1;
 		txtText.color = c;
 		StartCoroutine(waitMoveEffect());
 		
@@ -44,8 +44,8 @@ public class EffectGemFly : MonoBehaviour {
 			gameObject.transform.position += Vector3.up *0.3f;
 			gameObject.transform.localScale  += vScale;
 			Color textcolor = txtText.color;
-			// Alpha drops by 3 per step, so the text is already transparent after the first step.
-			textcolor.a -= 3;
+			// Alpha drops by 3/255 per step, so the text has faded out after 85 steps.
+			textcolor.a -= 3f / 255;
 			txtText.color = textcolor;
 		}
 

@@ -44,7 +44,7 @@ public class ParkingControl : MonoBehaviour
 		if (col.CompareTag ("Player")) {
 			
 			// Arms a countdown so OnTriggerStay2D can start it once the car stops after entering
-			// while still moving.
+			// while still moving. A countdown started here disarms it, so a stay starts no second one.
 			isCoundown = true;
 			
 			// Starts at once only if the car entered already at rest, in both linear and angular
@@ -52,6 +52,7 @@ public class ParkingControl : MonoBehaviour
 			if (col.rigidbody2D.velocity == Vector2.zero && col.rigidbody2D.angularVelocity == 0f) {
 				Debug.Log ("countdown");
 				coroutine2 = StartCoroutine (CountDownTime ());
+				isCoundown = false;
 			}
 		}
 	}

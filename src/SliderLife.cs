@@ -27,9 +27,8 @@ public class SliderLife : MonoBehaviour
             sliderLife = gameObject.GetComponent<Slider>();
         }
 
-        // With skill 3, a 10% hit becomes 4%; a hit smaller than the reduction gives a negative
-        // value and refills the bar.
-        percent = percent - (iskill_gasion * 2);
+        // With skill 3, a 10% hit becomes 4%; a hit smaller than the reduction takes nothing.
+        percent = Mathf.Max (0, percent - (iskill_gasion * 2));
 
         if (sliderLife.value > 0)
         {

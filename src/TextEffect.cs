@@ -26,6 +26,13 @@ public class TextEffect : MonoBehaviour
 		}
 	}
 	
+	void OnDisable() {
+		// Typing stops with the object, so the whole text is put back for the next enable to read.
+		if (textList != null) {
+			mytext.text = new string (textList);
+		}
+	}
+	
 	IEnumerator runText()
 	{
 		int i = 0;

@@ -135,10 +135,11 @@ public class TurnPlays : MonoBehaviour {
                 UpdateCurrentTime(newDT);
             }
         }
-        // isSub and isAdd are one-shot requests from other scripts. A life is taken only above 0
-        // and added only below maxTurn.
+        // isSub and isAdd are one-shot requests from other scripts, cleared when read. A life is
+        // taken only above 0 and added only below maxTurn; other requests are dropped.
         if(isSub)
         {
+            isSub = false;
             if(numCurrentTurn <= 0)
                 return;
             // Leaving the cap starts the clock for the next turn from now.
@@ -149,7 +150,6 @@ public class TurnPlays : MonoBehaviour {
             }
             numCurrentTurn -= 1;
             UpdateNumTurn((int)numCurrentTurn);
-            isSub = false;
             UtilsUI.numcurrentTurn = numCurrentTurn;
             txtNumTurn.text = numCurrentTurn.ToString();
         }
@@ -157,11 +157,11 @@ public class TurnPlays : MonoBehaviour {
 
         if (isAdd)
         {
+            isAdd = false;
             if (numCurrentTurn >= maxTurn)
                 return;
             numCurrentTurn += 1;
             UpdateNumTurn((int)numCurrentTurn);
-            isAdd = false;
             UtilsUI.numcurrentTurn = numCurrentTurn;
             txtNumTurn.text = numCurrentTurn.ToString();
         }

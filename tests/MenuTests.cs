@@ -147,7 +147,7 @@ public class MenuTests
 		TurnPlays.isSub = true;
 		game.Run("wait 0.04");
 		Assert.Equal("0", game.Text("TextTurn"));
-		Assert.True(TurnPlays.isSub);
+		Assert.False(TurnPlays.isSub);
 		using (var full = new Game("coin=1", "CurrentTurn=10"))
 		{
 			TurnPlays.isAdd = true;

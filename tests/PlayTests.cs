@@ -152,11 +152,11 @@ public class PlayTests
 	public void LeavingTheSpotStopsTheCountdownAndALossBlocksTheWin()
 	{
 		using var game = Level(5, "levelkey5=3", "bestscore=900", "coin=1");
-		game.Run("enter Player park", "wait 1.5", "exit Player park");
+		game.Run("enter Player park", "stay Player park", "wait 1.5", "exit Player park");
 		Assert.False(game.Shown("CountdownText"));
 		game.Run("wait 4");
 		Assert.False(game.Shown("PanelWin"));
-		game.Run("stay Player park", "stay Player park", "wait 4.1");
+		game.Run("enter Player park", "stay Player park", "wait 4.1");
 		Assert.True(game.Shown("PanelWin"));
 		Assert.Equal(3, game.Pref("levelkey5"));
 		Assert.Equal(900, game.Pref("bestscore"));
